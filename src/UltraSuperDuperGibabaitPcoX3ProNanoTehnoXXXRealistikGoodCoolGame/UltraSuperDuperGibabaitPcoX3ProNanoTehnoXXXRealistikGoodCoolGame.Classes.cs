@@ -7,6 +7,9 @@ namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
 {
   public sealed partial class HeightRow : System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable
   {
+    public const int UpperIndex = 18;
+    public byte[] NullBasedArray;
+    
     /// <summary>
     /// The backing array is zero-based with UpperIndex elements. The indexer below translates
     /// 1-based positions.
@@ -73,6 +76,9 @@ namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
 {
   public sealed partial class SurfaceRow : System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable
   {
+    public const int UpperIndex = 16;
+    public byte[] NullBasedArray;
+    
     /// <summary>
     /// Same layout as HeightRow: a zero-based array of UpperIndex bytes behind a 1-based indexer.
     /// </summary>
@@ -126,6 +132,60 @@ namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
       }
       
       return false;
+    }
+  }
+}
+
+namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
+{
+  public sealed partial class RowList
+  {
+    /// <summary>
+    /// A 16×16 terrain grid: a zero-based array of UpperIndex SurfaceRow rows behind a 1-based indexer.
+    /// </summary>
+    public const int UpperIndex = 16;
+    public SurfaceRow[] NullBasedArray;
+    
+    public RowList()
+    {
+      NullBasedArray = new SurfaceRow[UpperIndex];
+      for (int i = 0; i < UpperIndex; i++) NullBasedArray[i] = new SurfaceRow();
+    }
+    
+    [IndexerName("index")]
+    internal SurfaceRow this[int param]
+    {
+      get
+      {
+        return NullBasedArray[param - 1];
+      }
+    }
+  }
+}
+
+namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
+{
+  public sealed partial class HeightMap
+  {
+    /// <summary>
+    /// The 18×18 board: the 16×16 map at rows 2..17 inside a border of zero rows 1 and 18.
+    /// </summary>
+    public const int UpperIndex = 18;
+    public HeightRow[] NullBasedArray;
+    
+    public HeightMap()
+    {
+      NullBasedArray = new HeightRow[UpperIndex];
+      for (int i = 0; i < UpperIndex; i++) NullBasedArray[i] = new HeightRow();
+    }
+    
+    [IndexerName("index")]
+    internal HeightRow this[int param]
+    {
+      get
+      {
+        return NullBasedArray[param - 1];
+      }
     }
   }
 }

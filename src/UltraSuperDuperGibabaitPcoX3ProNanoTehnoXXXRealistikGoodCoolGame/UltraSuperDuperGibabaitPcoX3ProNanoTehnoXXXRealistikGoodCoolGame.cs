@@ -388,6 +388,13 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     if((object)Terrain2 == null) Terrain2 = new RowList();
     if((object)Board == null) Board = new HeightMap();
   }
+  
+  public static void Main()
+  {
+    Initialize();
+    CreateGrids();
+    RunGame();
+  }
 }
 
 public class GameMarkerAttribute : Attribute
