@@ -1,5 +1,5 @@
-// Stand-in for the PABCSystem runtime unit, which no registry serves: only the members that the
-// game calls, with reads and writes going through a console implementation of IOSystem.
+// Stand-in for the PABCSystem runtime unit, which no registry serves: only the unit's members that
+// the game calls, with reads and writes going through a console implementation of all of IOSystem.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
