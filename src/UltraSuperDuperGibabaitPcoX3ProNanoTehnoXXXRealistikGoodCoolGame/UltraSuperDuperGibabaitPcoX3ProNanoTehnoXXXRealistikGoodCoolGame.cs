@@ -39,9 +39,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     
     // Each layer is filled with Random(9), so every cell starts at 0..8. The 16, 8, 4 and 2 grids
     // are later added together into one height map.
-    for(CurrentRow = 1; (((1) <= ((byte)(16))) ? (CurrentRow <= ((byte)(16))) : (CurrentRow >= ((byte)(16)))); CurrentRow+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 16; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(16))) ? (CurrentColumn <= ((byte)(16))) : (CurrentColumn >= ((byte)(16)))); CurrentColumn+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 16; CurrentColumn++)
       {
         // Grids are indexed by row through the RowList indexer and by zero-based column through
         // NullBasedArray, hence the "- 1" on columns only.
@@ -49,9 +49,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       }
     }
     
-    for(CurrentRow = 1; (((1) <= ((byte)(8))) ? (CurrentRow <= ((byte)(8))) : (CurrentRow >= ((byte)(8)))); CurrentRow+= ( ((1) <= ((byte)(8))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 8; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(8))) ? (CurrentColumn <= ((byte)(8))) : (CurrentColumn >= ((byte)(8)))); CurrentColumn+= ( ((1) <= ((byte)(8))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 8; CurrentColumn++)
       {
         Terrain8[CurrentRow].NullBasedArray[CurrentColumn - 1] = (byte)PABCSystem.PABCSystem.Random(9);
       }
@@ -62,17 +62,17 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     
     Writeln("Макс: Не вижу повода для беспокойства, он находится в 14 км от нашего иследовательского комплекса, нам ничего не грозит");
     
-    for(CurrentRow = 1; (((1) <= ((byte)(4))) ? (CurrentRow <= ((byte)(4))) : (CurrentRow >= ((byte)(4)))); CurrentRow+= ( ((1) <= ((byte)(4))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 4; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(4))) ? (CurrentColumn <= ((byte)(4))) : (CurrentColumn >= ((byte)(4)))); CurrentColumn+= ( ((1) <= ((byte)(4))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 4; CurrentColumn++)
       {
         Terrain4[CurrentRow].NullBasedArray[CurrentColumn - 1] = (byte)PABCSystem.PABCSystem.Random(9);
       }
     }
     
-    for(CurrentRow = 1; (((1) <= ((byte)(2))) ? (CurrentRow <= ((byte)(2))) : (CurrentRow >= ((byte)(2)))); CurrentRow+= ( ((1) <= ((byte)(2))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 2; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(2))) ? (CurrentColumn <= ((byte)(2))) : (CurrentColumn >= ((byte)(2)))); CurrentColumn+= ( ((1) <= ((byte)(2))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 2; CurrentColumn++)
       {
         Terrain2[CurrentRow].NullBasedArray[CurrentColumn - 1] = (byte)PABCSystem.PABCSystem.Random(9);
       }
@@ -84,9 +84,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     
     // Coarse layers are folded upward: 2 into 4 here, then 4 into 8, then 8 into 16. This order
     // matters, because each finer grid must receive an already accumulated coarser one.
-    for(CurrentRow = 1; (((1) <= ((byte)(4))) ? (CurrentRow <= ((byte)(4))) : (CurrentRow >= ((byte)(4)))); CurrentRow+= ( ((1) <= ((byte)(4))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 4; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(4))) ? (CurrentColumn <= ((byte)(4))) : (CurrentColumn >= ((byte)(4)))); CurrentColumn+= ( ((1) <= ((byte)(4))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 4; CurrentColumn++)
       {
         // (r + 1) / 2 maps fine rows 1,2 to coarse row 1 and rows 3,4 to coarse row 2, so each
         // coarse cell covers a 2×2 block.
@@ -94,9 +94,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       }
     }
     
-    for(CurrentRow = 1; (((1) <= ((byte)(8))) ? (CurrentRow <= ((byte)(8))) : (CurrentRow >= ((byte)(8)))); CurrentRow+= ( ((1) <= ((byte)(8))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 8; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(8))) ? (CurrentColumn <= ((byte)(8))) : (CurrentColumn >= ((byte)(8)))); CurrentColumn+= ( ((1) <= ((byte)(8))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 8; CurrentColumn++)
       {
         Terrain8[CurrentRow].NullBasedArray[CurrentColumn - 1] = (byte)(Terrain8[CurrentRow].NullBasedArray[CurrentColumn - 1] + Terrain4[(CurrentRow + 1) / 2].NullBasedArray[(CurrentColumn + 1) / 2 - 1]);
       }
@@ -106,9 +106,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     
     Writeln("Макс: Ну отправь наш транспортный дрон");
     
-    for(CurrentRow = 1; (((1) <= ((byte)(16))) ? (CurrentRow <= ((byte)(16))) : (CurrentRow >= ((byte)(16)))); CurrentRow+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 16; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(16))) ? (CurrentColumn <= ((byte)(16))) : (CurrentColumn >= ((byte)(16)))); CurrentColumn+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 16; CurrentColumn++)
       {
         // After this pass a Terrain16 cell holds four 0..8 values, 0..32 in all. For example, 5 +
         // 3 + 8 + 2 = 18.
@@ -116,9 +116,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       }
     }
     
-    for(CurrentRow = 1; (((1) <= ((byte)(16))) ? (CurrentRow <= ((byte)(16))) : (CurrentRow >= ((byte)(16)))); CurrentRow+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 16; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(16))) ? (CurrentColumn <= ((byte)(16))) : (CurrentColumn >= ((byte)(16)))); CurrentColumn+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 16; CurrentColumn++)
       {
         // Dividing by 4 brings the sum back to 0..8 with integer truncation, so 18 / 4 = 4. max
         // tracks the highest scaled cell and becomes the goal height.
@@ -132,9 +132,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     Writeln("Вера: Уже отправила но есть проблема, дрон может забрать марсаход только с самой высокой точки квадрата");
     
     // Zero is reserved for lava in the game loop, so every land cell is raised to at least 1.
-    for(CurrentRow = 1; (((1) <= ((byte)(16))) ? (CurrentRow <= ((byte)(16))) : (CurrentRow >= ((byte)(16)))); CurrentRow+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 16; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(16))) ? (CurrentColumn <= ((byte)(16))) : (CurrentColumn >= ((byte)(16)))); CurrentColumn+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 16; CurrentColumn++)
       {
         if(ScaledTerrain[CurrentRow].NullBasedArray[CurrentColumn - 1] == 0) ScaledTerrain[CurrentRow].NullBasedArray[CurrentColumn - 1] = 1;
       }
@@ -143,9 +143,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     // The map is copied into Board shifted by one in both directions, occupying rows and columns
     // 2..17. Rows and columns 1 and 18 are never written and stay 0, so they show as a lava border
     // and block movement off the map.
-    for(CurrentRow = 1; (((1) <= ((byte)(16))) ? (CurrentRow <= ((byte)(16))) : (CurrentRow >= ((byte)(16)))); CurrentRow+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+    for(CurrentRow = 1; CurrentRow <= 16; CurrentRow++)
     {
-      for(CurrentColumn = 1; (((1) <= ((byte)(16))) ? (CurrentColumn <= ((byte)(16))) : (CurrentColumn >= ((byte)(16)))); CurrentColumn+= ( ((1) <= ((byte)(16))) ? +1 : -1 ))
+      for(CurrentColumn = 1; CurrentColumn <= 16; CurrentColumn++)
       {
         Board[CurrentRow + 1].NullBasedArray[CurrentColumn + 1 - 1] = ScaledTerrain[CurrentRow].NullBasedArray[CurrentColumn - 1];
       }
@@ -222,9 +222,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       // moves. For example, moves 0..2 give 0, and moves 3..5 give 1.
       lava++;
       
-      for(CurrentRow = 2; (((2) <= ((byte)(17))) ? (CurrentRow <= ((byte)(17))) : (CurrentRow >= ((byte)(17)))); CurrentRow+= ( ((2) <= ((byte)(17))) ? +1 : -1 ))
+      for(CurrentRow = 2; CurrentRow <= 17; CurrentRow++)
       {
-        for(CurrentColumn = 2; (((2) <= ((byte)(17))) ? (CurrentColumn <= ((byte)(17))) : (CurrentColumn >= ((byte)(17)))); CurrentColumn+= ( ((2) <= ((byte)(17))) ? +1 : -1 ))
+        for(CurrentColumn = 2; CurrentColumn <= 17; CurrentColumn++)
         {
           // Any inner cell lower than the threshold becomes 0. The player's own cell is included,
           // which is how the lava reaches the player.
@@ -233,9 +233,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       }
       
       // Drawing covers 1..18 so the zero border is shown as lava.
-      for(CurrentRow = 1; (((1) <= ((byte)(18))) ? (CurrentRow <= ((byte)(18))) : (CurrentRow >= ((byte)(18)))); CurrentRow+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+      for(CurrentRow = 1; CurrentRow <= 18; CurrentRow++)
       {
-        for(CurrentColumn = 1; (((1) <= ((byte)(18))) ? (CurrentColumn <= ((byte)(18))) : (CurrentColumn >= ((byte)(18)))); CurrentColumn+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+        for(CurrentColumn = 1; CurrentColumn <= 18; CurrentColumn++)
         {
           if(CurrentRow == PlayerX && CurrentColumn == PlayerY ) {TextColor(ColorGreen); Write("@ ");}
           else if(Board[CurrentRow].NullBasedArray[CurrentColumn - 1] == 0) {TextColor(ColorRed); Write("# ");}
@@ -294,9 +294,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     // diagonal cells by *, then the map without the player.
     if(Board[PlayerX].NullBasedArray[PlayerY - 1] == max)
     {
-      for(CurrentRow = 1; (((1) <= ((byte)(18))) ? (CurrentRow <= ((byte)(18))) : (CurrentRow >= ((byte)(18)))); CurrentRow+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+      for(CurrentRow = 1; CurrentRow <= 18; CurrentRow++)
       {
-        for(CurrentColumn = 1; (((1) <= ((byte)(18))) ? (CurrentColumn <= ((byte)(18))) : (CurrentColumn >= ((byte)(18)))); CurrentColumn+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+        for(CurrentColumn = 1; CurrentColumn <= 18; CurrentColumn++)
         {
           if(CurrentRow == PlayerX && CurrentColumn == PlayerY ) {TextColor(ColorGreen); Write("@ ");}
           else if(Board[CurrentRow].NullBasedArray[CurrentColumn - 1] == 0) {TextColor(ColorRed); Write("# ");}
@@ -306,9 +306,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       }
       Delay(3000);
       ClrScr();
-      for(CurrentRow = 1; (((1) <= ((byte)(18))) ? (CurrentRow <= ((byte)(18))) : (CurrentRow >= ((byte)(18)))); CurrentRow+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+      for(CurrentRow = 1; CurrentRow <= 18; CurrentRow++)
       {
-        for(CurrentColumn = 1; (((1) <= ((byte)(18))) ? (CurrentColumn <= ((byte)(18))) : (CurrentColumn >= ((byte)(18)))); CurrentColumn+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+        for(CurrentColumn = 1; CurrentColumn <= 18; CurrentColumn++)
         {
           if(CurrentRow == PlayerX && CurrentColumn == PlayerY ) {TextColor(ColorBlue); Write("% ");}
           else if((CurrentRow == PlayerX - 1 && CurrentColumn == PlayerY - 1 ) || (CurrentRow == PlayerX + 1 && CurrentColumn == PlayerY - 1 )) { TextColor(ColorBlue); Write("* ");}
@@ -320,9 +320,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       }
       Delay(3000);
       ClrScr();
-      for(CurrentRow = 1; (((1) <= ((byte)(18))) ? (CurrentRow <= ((byte)(18))) : (CurrentRow >= ((byte)(18)))); CurrentRow+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+      for(CurrentRow = 1; CurrentRow <= 18; CurrentRow++)
       {
-        for(CurrentColumn = 1; (((1) <= ((byte)(18))) ? (CurrentColumn <= ((byte)(18))) : (CurrentColumn >= ((byte)(18)))); CurrentColumn+= ( ((1) <= ((byte)(18))) ? +1 : -1 ))
+        for(CurrentColumn = 1; CurrentColumn <= 18; CurrentColumn++)
         {
           if(Board[CurrentRow].NullBasedArray[CurrentColumn - 1] == 0) {TextColor(ColorRed); Write("# ");}
           else {TextColor(ColorWhite); Write(Board[CurrentRow].NullBasedArray[CurrentColumn - 1], ' ');}
@@ -340,7 +340,7 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
     // max, because max is at least 1 after the raise.
     if(Board[PlayerX].NullBasedArray[PlayerY - 1] == 0)
     {
-      for(CurrentRow = 1; (((1) <= ((byte)(4))) ? (CurrentRow <= ((byte)(4))) : (CurrentRow >= ((byte)(4)))); CurrentRow+= ( ((1) <= ((byte)(4))) ? +1 : -1 ))
+      for(CurrentRow = 1; CurrentRow <= 4; CurrentRow++)
       {
         ClrScr();
         Write("Сигнал потерян");
