@@ -381,12 +381,12 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
   /// </summary>
   public static void CreateGrids()
   {
-    if((object)ScaledTerrain == null) ScaledTerrain = new RowList();
-    if((object)Terrain16 == null) Terrain16 = new RowList();
-    if((object)Terrain8 == null) Terrain8 = new RowList();
-    if((object)Terrain4 == null) Terrain4 = new RowList();
-    if((object)Terrain2 == null) Terrain2 = new RowList();
-    if((object)Board == null) Board = new HeightMap();
+    if(ScaledTerrain == null) ScaledTerrain = new RowList();
+    if(Terrain16 == null) Terrain16 = new RowList();
+    if(Terrain8 == null) Terrain8 = new RowList();
+    if(Terrain4 == null) Terrain4 = new RowList();
+    if(Terrain2 == null) Terrain2 = new RowList();
+    if(Board == null) Board = new HeightMap();
   }
   
   public static void Main()
