@@ -1,7 +1,5 @@
 using System;
-using UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame;
 using System.Runtime.CompilerServices;
-using System.Collections.Generic;
 
 namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
 {
@@ -14,8 +12,7 @@ namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
     /// The backing array is zero-based with UpperIndex elements. The indexer below translates
     /// 1-based positions.
     /// </summary>
-    public HeightRow
-    () => NullBasedArray = new byte[UpperIndex];
+    public HeightRow() => NullBasedArray = new byte[UpperIndex];
     
     
     /// <summary>
@@ -82,8 +79,7 @@ namespace UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoolGame
     /// <summary>
     /// Same layout as HeightRow: a zero-based array of UpperIndex bytes behind a 1-based indexer.
     /// </summary>
-    public SurfaceRow
-    () => NullBasedArray = new byte[UpperIndex];
+    public SurfaceRow() => NullBasedArray = new byte[UpperIndex];
     
     
     public SurfaceRow Clone()
