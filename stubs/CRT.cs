@@ -25,7 +25,7 @@ namespace CRT_implementation______
     /// <summary>
     /// The CRT unit's start-up: System.Console needs no setting up.
     /// </summary>
-    public static void bn()
+    public static void Initialize()
     {
     }
   }

@@ -4,7 +4,7 @@ namespace PABCExtensions_implementation______
 {
   public static class PABCExtensions_implementation______
   {
-    public static void bm()
+    public static void Initialize()
     {
     }
   }

@@ -130,7 +130,7 @@ namespace PABCSystem_implementation______
     /// <summary>
     /// The PABCSystem unit's start-up: it creates the console I/O that Write and Read go through.
     /// </summary>
-    public static void bj()
+    public static void Initialize()
     {
       PABCSystem.PABCSystem.CurrentIO = new PABCSystem.ConsoleIO();
     }

@@ -370,9 +370,9 @@ public partial class UltraSuperDuperGibabaitPcoX3ProNanoTehnoXXXRealistikGoodCoo
       PABCSystem.PABCSystem.IsConsoleApplication = true;
       PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
       PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
-      PABCSystem_implementation______.PABCSystem_implementation______.bj();
-      PABCExtensions_implementation______.PABCExtensions_implementation______.bm();
-      CRT_implementation______.CRT_implementation______.bn();
+      PABCSystem_implementation______.PABCSystem_implementation______.Initialize();
+      PABCExtensions_implementation______.PABCExtensions_implementation______.Initialize();
+      CRT_implementation______.CRT_implementation______.Initialize();
     }
   }
   
